@@ -85,6 +85,13 @@ namespace NorteZa
                 MessageBox.Show("Please select a layer");
                 return;
             }
+            double maxScale, minScale, maxLabelScale, minLabelScale;
+            if (!double.TryParse(this.txtLayerMaxScale.Text, out maxScale) || !double.TryParse(this.txtLayerMinScale.Text, out minScale)
+                || !double.TryParse(this.txtLabelMaxScale.Text, out maxLabelScale) || !double.TryParse(this.txtLabelMinScale.Text, out minLabelScale))
+            {
+                MessageBox.Show("Please enter a number for each scale");
+                return;
+            }
             this.lyr.Caption = this.txtName.Text;
 
             IFeatureClass fc = lyr.Class as IFeatureClass;
@@ -100,10 +107,10 @@ namespace NorteZa
                 lyr.LableFieldIndex = index;
             }
             this.lyr.Visible = Convert.ToBoolean(cmbVisible.SelectedIndex);
-            this.lyr.MaxVisibleScale = Convert.ToDouble(this.txtLayerMaxScale.Text);
-            this.lyr.MinVisibleScale = Convert.ToDouble(this.txtLayerMinScale.Text);
-            this.lyr.MaxLabelVisibleScale = Convert.ToDouble(this.txtLabelMaxScale.Text);
-            this.lyr.MinLabelVisibleScale = Convert.ToDouble(this.txtLabelMinScale.Text);
+            this.lyr.MaxVisibleScale = maxScale;
+            this.lyr.MinVisibleScale = minScale;
+            this.lyr.MaxLabelVisibleScale = maxLabelScale;
+            this.lyr.MinLabelVisibleScale = minLabelScale;
             MessageBox.Show("Layer" + this.lyr.Caption + ": property setup successful!");
         }
         

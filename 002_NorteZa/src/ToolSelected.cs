@@ -69,14 +69,14 @@ namespace NorteZa
 
             // Place the panel below the tap when it fits, otherwise just above it. With Map.Height
             // 320 and a panel 27 high, a tap at y=100 gives 132 <= 320, so the top goes to 132. A
-            // tap at y=300 gives 332, so the top goes to 295.
+            // tap at y=300 gives 332, so the top goes to 268.
             if ((e.Y + _pl.Height + 5) <= Map.Height)
             {
                 _pl.Location = new System.Drawing.Point(_pl.Location.X, e.Y+ _pl.Height + 5);
             }
             else
             {
-                _pl.Location = new System.Drawing.Point(_pl.Location.X, e.Y-5);
+                _pl.Location = new System.Drawing.Point(_pl.Location.X, e.Y - _pl.Height - 5);
             }
             if (_cmb.Items.Count > 0) this._cmb.SelectedIndex = 0;
             this._pl.Visible = true;
@@ -128,6 +128,8 @@ namespace NorteZa
                     break;
 
             }
+            pen.Dispose();
+            brush.Dispose();
             _pl.Visible = false;
         }
         /// <summary>

@@ -195,6 +195,9 @@ namespace NorteZa.Tests
                 frm.Controls["txtLayerMaxScale"].Text = "500";
                 frm.Controls["txtLayerMinScale"].Text = "2";
                 frm.Controls["txtLabelMaxScale"].Text = "300";
+                frm.Controls["txtLabelMinScale"].Text = "";
+                Assert.Equal("Please enter a number for each scale", Boxes(() => frm.Menu.MenuItems[0].PerformClick()).Single());
+                Assert.Equal("roads", GetLayer(map, 2).Caption);
                 frm.Controls["txtLabelMinScale"].Text = "1";
                 Assert.Single(Boxes(() => frm.Menu.MenuItems[0].PerformClick()));
 
