@@ -18,9 +18,9 @@ namespace NorteZa
         private System.Windows.Forms.MenuItem menuItem1;
         private System.Windows.Forms.MenuItem menuItem2;
         private System.Windows.Forms.ListView lvLayers;
-        private System.Windows.Forms.ColumnHeader Name;
-        private System.Windows.Forms.ColumnHeader Caption;
-        private System.Windows.Forms.ColumnHeader Path;
+        private System.Windows.Forms.ColumnHeader colName;
+        private System.Windows.Forms.ColumnHeader colCaption;
+        private System.Windows.Forms.ColumnHeader colPath;
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -110,9 +110,9 @@ namespace NorteZa
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.lvLayers = new System.Windows.Forms.ListView();
-            this.Name = new System.Windows.Forms.ColumnHeader();
-            this.Caption = new System.Windows.Forms.ColumnHeader();
-            this.Path = new System.Windows.Forms.ColumnHeader();
+            this.colName = new System.Windows.Forms.ColumnHeader();
+            this.colCaption = new System.Windows.Forms.ColumnHeader();
+            this.colPath = new System.Windows.Forms.ColumnHeader();
             this.SuspendLayout();
             // 
             // mainMenu1
@@ -132,9 +132,9 @@ namespace NorteZa
             // 
             // lvLayers
             // 
-            this.lvLayers.Columns.Add(this.Name);
-            this.lvLayers.Columns.Add(this.Caption);
-            this.lvLayers.Columns.Add(this.Path);
+            this.lvLayers.Columns.Add(this.colName);
+            this.lvLayers.Columns.Add(this.colCaption);
+            this.lvLayers.Columns.Add(this.colPath);
             this.lvLayers.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lvLayers.FullRowSelect = true;
             this.lvLayers.Location = new System.Drawing.Point(0, 0);
@@ -143,20 +143,20 @@ namespace NorteZa
             this.lvLayers.TabIndex = 3;
             this.lvLayers.View = System.Windows.Forms.View.Details;
             // 
-            // Name
+            // colName
             // 
-            this.Name.Text = "Name";
-            this.Name.Width = 80;
+            this.colName.Text = "Name";
+            this.colName.Width = 80;
             // 
-            // Caption
+            // colCaption
             // 
-            this.Caption.Text = "Caption";
-            this.Caption.Width = 80;
+            this.colCaption.Text = "Caption";
+            this.colCaption.Width = 80;
             // 
-            // Path
+            // colPath
             // 
-            this.Path.Text = "Path";
-            this.Path.Width = 85;
+            this.colPath.Text = "Path";
+            this.colPath.Width = 85;
             // 
             // FrmLayerList
             // 
