@@ -49,7 +49,7 @@ namespace NorteZa
             this.txtName.Text = this.lyr.Caption;
             IFeatureClass fc = lyr.Class as IFeatureClass;
             this.Cmblabel.Items.Clear();
-            // "Nothing" occupies index 0, so field i appears at item i+1; a LableFieldIndex of 2
+            // "Nothing" occupies index 0, so field i appears at item i+1; a LabelFieldIndex of 2
             // selects item 3, and any negative index selects "Nothing".
             this.Cmblabel.Items.Add("Nothing");
             for (int i = 0; i < fc.Fields.FieldCount; i++)
@@ -57,7 +57,7 @@ namespace NorteZa
                 this.Cmblabel.Items.Add(fc.Fields.GetField(i).Name);
                 
             }
-            int index = lyr.LableFieldIndex;
+            int index = lyr.LabelFieldIndex;
             if (index >= 0)
             {
                 this.Cmblabel.SelectedIndex = index + 1;
@@ -99,12 +99,12 @@ namespace NorteZa
             // "Nothing" stores -1; otherwise the field is found again by its name.
             if (this.Cmblabel.SelectedItem.ToString() == "Nothing")
             {
-                lyr.LableFieldIndex = -1;
+                lyr.LabelFieldIndex = -1;
             }
             else
             {
                 int index = fc.Fields.FindField(this.Cmblabel.SelectedItem.ToString());
-                lyr.LableFieldIndex = index;
+                lyr.LabelFieldIndex = index;
             }
             this.lyr.Visible = Convert.ToBoolean(cmbVisible.SelectedIndex);
             this.lyr.MaxVisibleScale = maxScale;

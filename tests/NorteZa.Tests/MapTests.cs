@@ -203,7 +203,7 @@ namespace NorteZa.Tests
 
                 IFeatureLayer layer = GetLayer(map, 2);
                 Assert.Equal("Streets", layer.Caption);
-                Assert.Equal(1, layer.LableFieldIndex);
+                Assert.Equal(1, layer.LabelFieldIndex);
                 Assert.False(layer.Visible);
                 Assert.Equal(new double[] { 500, 2, 300, 1 }, new[] { layer.MaxVisibleScale, layer.MinVisibleScale, layer.MaxLabelVisibleScale, layer.MinLabelVisibleScale });
             }
@@ -302,7 +302,7 @@ namespace NorteZa.Tests
                 Assert.Equal(Color.White.ToArgb(), Pixel(map, 20, 20).ToArgb());
 
                 points.MaxVisibleScale = 0;
-                points.LableFieldIndex = 0;
+                points.LabelFieldIndex = 0;
                 points.MinLabelVisibleScale = 1000;
                 map.MapRefresh();
                 Assert.Equal(0, LabelInk(map));

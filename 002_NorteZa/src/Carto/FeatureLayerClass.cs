@@ -3,11 +3,11 @@ using System.IO;
 namespace NorteZa.Carto
 {
     /// <summary>
-    /// LableFieldIndex -1 draws no labels; a scale limit of 0 sets no limit on that side.
+    /// LabelFieldIndex -1 draws no labels; a scale limit of 0 sets no limit on that side.
     /// </summary>
     public interface IFeatureLayer : ILayer
     {
-        int LableFieldIndex { get; set; }
+        int LabelFieldIndex { get; set; }
 
         bool Visible { get; set; }
 
@@ -32,20 +32,20 @@ namespace NorteZa.Carto
             _Name = Path.GetFileNameWithoutExtension(FeatureClass.DataSource);
             _Caption = _Name;
             _Visible = true;
-            _LableFieldIndex = -1;
+            _LabelFieldIndex = -1;
         }
 
-        protected internal int _LableFieldIndex;
+        protected internal int _LabelFieldIndex;
 
-        int IFeatureLayer.LableFieldIndex
+        int IFeatureLayer.LabelFieldIndex
         {
             get
             {
-                return _LableFieldIndex;
+                return _LabelFieldIndex;
             }
             set
             {
-                _LableFieldIndex = value;
+                _LabelFieldIndex = value;
             }
         }
 

@@ -61,7 +61,7 @@ namespace NorteZa.MapControls
                 {
                     IFeatureLayer layer = _Map.GetLayer(i) as IFeatureLayer;
                     if (!layer.Visible || !InScale(layer.MinVisibleScale, layer.MaxVisibleScale)) continue;
-                    bool labels = layer.LableFieldIndex >= 0 && InScale(layer.MinLabelVisibleScale, layer.MaxLabelVisibleScale);
+                    bool labels = layer.LabelFieldIndex >= 0 && InScale(layer.MinLabelVisibleScale, layer.MaxLabelVisibleScale);
                     IFeatureCursor cursor = (layer.Class as IFeatureClass).Search(null);
                     for (IFeature feature = cursor.Next(); feature != null; feature = cursor.Next())
                     {
@@ -81,7 +81,7 @@ namespace NorteZa.MapControls
                         }
                         if (labels)
                         {
-                            string text = Convert.ToString(feature.GetValue(layer.LableFieldIndex));
+                            string text = Convert.ToString(feature.GetValue(layer.LabelFieldIndex));
                             Draw(delegate(Graphics g) { g.DrawString(text, Font, Brushes.Black, first); });
                         }
                     }
