@@ -103,8 +103,7 @@ namespace NorteZa
             }
             else
             {
-                int index = fc.Fields.FindField(this.Cmblabel.SelectedItem.ToString());
-                lyr.LabelFieldIndex = index;
+                lyr.LabelFieldIndex = fc.Fields.FindField(this.Cmblabel.SelectedItem.ToString());
             }
             this.lyr.Visible = Convert.ToBoolean(cmbVisible.SelectedIndex);
             this.lyr.MaxVisibleScale = maxScale;

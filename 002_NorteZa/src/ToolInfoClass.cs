@@ -16,7 +16,7 @@ namespace NorteZa
             ISpatialFilter filter = new SpatialFilterClass();
             filter.Buffer =20;
 
-            filter.Geometry = Map.PointToMapPoint(e.X, e.Y) as IGeometry;
+            filter.Geometry = Map.PointToMapPoint(e.X, e.Y);
             for (int i = 0; i < Map.Map.LayerCount; i++)
             {
                 IFeatureClass fc = Map.Map.GetLayer(i).Class as IFeatureClass;

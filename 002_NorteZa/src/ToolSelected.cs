@@ -37,9 +37,8 @@ namespace NorteZa
         protected override void OnMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             IPoint t = Map.PointToMapPoint(e.X, e.Y);
-            IEnvelope _mapEnvelope = Map.Map.Envelope;
             ISpatialFilter _spatialFilter = new SpatialFilterClass();
-            _spatialFilter.Geometry = t as IGeometry;
+            _spatialFilter.Geometry = t;
             // Matches features within a buffer of 20 around the tapped point.
             _spatialFilter.Buffer =20;
             IFeature _feature = null;
@@ -87,11 +86,9 @@ namespace NorteZa
         private IPoint[] getPts(IGeometry geo)
         {
             IPointCollection ptcol = geo as IPointCollection;
-            IPoint[] ptsGeo = new PointClass[ptcol.PointCount];
+            IPoint[] ptsGeo = new IPoint[ptcol.PointCount];
             for (int i = 0; i < ptcol.PointCount; i++)
             {
-                ptsGeo[i] = new PointClass();
-               
                 ptsGeo[i] = ptcol.GetPoint(i);
             }
             return ptsGeo;
@@ -106,7 +103,7 @@ namespace NorteZa
             if (this._cmb.SelectedIndex == -1) return;
             IFeature f = list[this._cmb.SelectedIndex];
             AppInfo.SelectedFeature = f;
-            IGeometry geo = f.Shape as IGeometry;
+            IGeometry geo = f.Shape;
             Map.MapRefresh();
             System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(128, 255, 255));
             System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, 255, 255));
