@@ -18,13 +18,13 @@ namespace NorteZa
         protected int StaY;
         protected bool isMouseDown;
         protected System.Windows.Forms.Panel _pl;
-        protected System.Windows.Forms.Button _bt3;
+        protected System.Windows.Forms.Button _btHighlight;
         protected System.Windows.Forms.Button _btExit;
         protected System.Windows.Forms.Form _frm;
         protected System.Windows.Forms.ComboBox _cmb;
         /// <summary>
-        /// Kept parallel to _cmb.Items: entry i is the feature shown as combo item i, and Btn3Click
-        /// looks features up by the combo's selected index.
+        /// Kept parallel to _cmb.Items: entry i is the feature shown as combo item i, and
+        /// BtnHighlightClick looks features up by the combo's selected index.
         /// </summary>
         internal List<IFeature> list;
         public ToolSelected(System.Windows.Forms.Form frm, IFeatureLayer layer)
@@ -97,7 +97,7 @@ namespace NorteZa
         /// Marks the chosen feature as AppInfo.SelectedFeature and draws a highlight for it over
         /// the freshly refreshed map, then hides the panel.
         /// </summary>
-        protected virtual void Btn3Click(object sender, System.EventArgs e)
+        protected virtual void BtnHighlightClick(object sender, System.EventArgs e)
         {
             // Nothing is selected, so there is nothing to highlight.
             if (this._cmb.SelectedIndex == -1) return;
@@ -147,7 +147,7 @@ namespace NorteZa
         private void CreateControls()
         {
             _pl = new System.Windows.Forms.Panel();
-            _bt3 = new System.Windows.Forms.Button();
+            _btHighlight = new System.Windows.Forms.Button();
             _btExit = new System.Windows.Forms.Button();
             _cmb = new System.Windows.Forms.ComboBox();
             _pl.Width = 240;
@@ -168,12 +168,12 @@ namespace NorteZa
             _cmb.SelectedIndexChanged += new System.EventHandler(this.CmbSelectedIndexChanged);
             _pl.Controls.Add(_cmb);
 
-            _bt3.Text = "V";
-            _bt3.Location = new System.Drawing.Point(137, 3);
-            _bt3.Width = 47;
-            _bt3.Height = 20;
-            _bt3.Click += new System.EventHandler(this.Btn3Click);
-            _pl.Controls.Add(_bt3);
+            _btHighlight.Text = "V";
+            _btHighlight.Location = new System.Drawing.Point(137, 3);
+            _btHighlight.Width = 47;
+            _btHighlight.Height = 20;
+            _btHighlight.Click += new System.EventHandler(this.BtnHighlightClick);
+            _pl.Controls.Add(_btHighlight);
 
             _btExit.Text = "X";
             _btExit.Location = new System.Drawing.Point(190, 3);
@@ -209,7 +209,7 @@ namespace NorteZa
         /// </summary>
         protected override void OnToolUpdated(object sender, System.EventArgs e)
         {
-            _frm.Controls.Remove(_bt3);
+            _frm.Controls.Remove(_btHighlight);
             _frm.Controls.Remove(_btExit);
             _frm.Controls.Remove(_cmb);
             _frm.Controls.Remove(_pl);
